@@ -17,8 +17,8 @@ namespace Logger
 				while(true){
 					myLogger.LogMessage("Factorial("+ul64Count.ToString()+") = "+Factorial(ul64Count).ToString());
 
-					// Counts 1 through 63, then restarts at 1.
-					if(ul64Count >= 63)
+					// Counts 1 through 20, then restarts at 1: 20! is the largest factorial a UInt64 holds.
+					if(ul64Count >= 20)
 						ul64Count = 1;
 
 					else
@@ -34,7 +34,7 @@ namespace Logger
 			}
 		}	
 		/// <summary>
-		/// Recursion depth equals iNum, so at most 63 here; 0 returns 1.
+		/// Recursion depth equals iNum, so at most 20 here; 0 returns 1.
 		/// </summary>
 		public UInt64 Factorial(UInt64 iNum){
 			if(iNum == 0){

@@ -92,5 +92,22 @@ namespace Logger.Tests{
 
 			Assert.Equal(strExpected,RunWorker(new Primes(new LogIt()).GeneratePrimes,strExpected));
 		}
+
+		[Fact]
+		public void FactorialsWorkerCountsToTwentyThenRestarts(){
+			Factorials objFactorials = new Factorials(new LogIt());
+			string[] strExpected = new string[21];
+			UInt64 ul64Product = 1;
+
+			for(UInt64 n = 1;n <= 20;n++){
+				ul64Product *= n;
+				strExpected[n-1] = "Factorial("+n+") = "+ul64Product;
+			}
+			strExpected[20] = "Factorial(1) = 1";
+
+			Assert.Equal("Factorial(20) = 2432902008176640000",strExpected[19]);
+			Assert.Equal(strExpected,RunWorker(objFactorials.GenerateFactorials,strExpected));
+			Assert.Equal(1UL,objFactorials.Factorial(0));
+		}
 	}
 }
