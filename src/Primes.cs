@@ -42,8 +42,8 @@ namespace Logger
 		}
 		
 		private bool IsPrime(Int64 iNum){
-			// True here means prime. It stays true unless a divisor is found.
-			bool bNotPrime = true;
+			// It stays true unless a divisor is found.
+			bool bIsPrime = true;
 
 			// Get around the DivideByZero exception
 			if(iNum < 2)
@@ -57,11 +57,11 @@ namespace Logger
 				// ends the search.
 				for(int iCount = 2;iCount <= (int)(iNum/2);iCount++)
 					if((iNum % iCount) == 0){
-						bNotPrime = false;
+						bIsPrime = false;
 						break;
 					}
 
-				return(bNotPrime);
+				return(bIsPrime);
 			}
 		}
 	}
