@@ -25,7 +25,7 @@ namespace Logger
 						myLogger.LogMessage("Prime Number Found: "+i64Count.ToString());
 
 					// Increment the count, looping around to 2 near the top of the Int64 range
-					if(i64Count >= (Int64)9000000000000000000)
+					if(i64Count >= 9000000000000000000)
 						i64Count = 2;
 
 					else
